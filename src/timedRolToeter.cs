@@ -34,10 +34,10 @@ public class timedRolToeter : MonoBehaviour {
 				spawnedObjs.Add(go);
 				Transform goT = go.transform;
 				goT.parent=inParent;
-				// Spreads instances evenly from 0 to 1, so the first and last sit at opposite
-				// ends. With 5 instances the ratios are 0, 0.25, 0.5, 0.75, 1; a single instance
-				// gets 0, which avoids dividing by zero.
-				float ratio = nrOfInstances>1 ? i*1f/(nrOfInstances-1) : 0f;
+				// Spreads bars evenly from 0 to 1, so the first and last sit at opposite ends, and a
+				// ring a step short of 1, a full turn. With 5 bars the ratios are 0, 0.25, 0.5,
+				// 0.75, 1; a single instance gets 0, which avoids dividing by zero.
+				float ratio = nrOfInstances>1 ? i*1f/(nrOfInstances-(mode<Mode.Circular?1:0)) : 0f;
 				switch(mode) {
 					case Mode.HorizontalBars: 
 						// Odd and even instances alternate between the two sides, each rotated to
@@ -113,7 +113,7 @@ public class timedRolToeter : MonoBehaviour {
 				entries[i].Update();
 			} else {
 				if(SP.GetCurrentTime()>entries[i].time) {
-					entries[i].Spawn(Camera.main.transform, prefab, gameObject.layer);
+					entries[i].Spawn(cameraToSpawnUnder!=null ? cameraToSpawnUnder : Camera.main.transform, prefab, gameObject.layer);
 					parsedEntries.Add(entries[i]);
 				}
 			}

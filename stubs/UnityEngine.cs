@@ -12,7 +12,6 @@ namespace UnityEngine {
 		public string name;
 		public static Object Instantiate(Object original) {
 			Transform from = ((GameObject)original).transform, to = new GameObject(original.name).transform;
-			to.gameObject.layer = from.gameObject.layer;
 			(to.localPosition, to.localRotation, to.localScale) = (from.localPosition, from.localRotation, from.localScale);
 			if(from.renderer != null) {
 				to.gameObject.AddComponent<MeshRenderer>().material = new() { color = from.renderer.material.color };

@@ -23,7 +23,7 @@ public class timedRolToeterTests {
 	[Theory]
 	[InlineData(0, 1, "(-2.00, 0.00, 5.00) (0.00, 0.00, -90.00) 0")]
 	[InlineData(1, 0, "(-2.00, 1.00, 5.00) (0.00, 0.00, 180.00) 0")]
-	[InlineData(2, 1, "(1.00, -2.00, 5.00) (26.57, -90.00, 0.00) -90")]
+	[InlineData(2, 2, "(-1.23, -1.87, 5.00) (33.43, 90.00, 0.00) -90")]
 	[InlineData(3, 0, "(-1.00, 2.00, 5.00) (153.43, 90.00, 0.00) 90")]
 	public void LaysOutEachMode(int mode, int index, string expected) {
 		Transform prop = Run($$"""{"nrOfInstances":3,"positionSize":{"x":2,"y":1},"mode":{{mode}}}""", 1)[index];
