@@ -65,13 +65,13 @@ public class timedRolToeter : MonoBehaviour {
 						// Adds 90 degrees about X to the look-at rotation so the prop lies along
 						// the ring.
 						goT.localRotation = Quaternion.Euler(goT.localRotation.eulerAngles+new Vector3(90,0,0));
-						goT.FindChild("roltoeter").localRotation = Quaternion.Euler(new Vector3(0,-90,0));
+						goT.FindChild("roltoeter").localRotation = Quaternion.Euler(0,-90,0);
 					break;
 					case Mode.FlippedCircular:
 						goT.localPosition = new Vector3(Mathf.Sin(ratio*Mathf.PI*2)*positionSize.x-Mathf.Cos(ratio*Mathf.PI*2)*positionSize.y,Mathf.Cos(ratio*Mathf.PI*2)*positionSize.x+Mathf.Sin(ratio*Mathf.PI*2)*positionSize.y, depth);
 						goT.LookAt(inParent.position+inParent.forward*depth);
 						goT.localRotation = Quaternion.Euler(goT.localRotation.eulerAngles+new Vector3(90,0,0));
-						goT.FindChild("roltoeter").localRotation = Quaternion.Euler(new Vector3(0,90,0));
+						goT.FindChild("roltoeter").localRotation = Quaternion.Euler(0,90,0);
 					break;
 				}
 				goT.localScale = new Vector3(scale,scale,scale);
