@@ -103,18 +103,18 @@ public class timedRolToeter : MonoBehaviour {
 
 	[SerializeField] GameObject prefab;
 	[SerializeField] Entry[] entries;
-	List<Entry> parsedEntries = new List<Entry>();
+	List<Entry> spawnedEntries = new List<Entry>();
 	public Transform cameraToSpawnUnder;
 	// Update is called once per frame
 	void Update () {
 		for(int i=0;i<entries.Length;i++) {
 			// Spawned entries are only updated; an entry is never respawned.
-			if(parsedEntries.Contains(entries[i])) {
+			if(spawnedEntries.Contains(entries[i])) {
 				entries[i].Update();
 			} else {
 				if(SP.GetCurrentTime()>entries[i].time) {
 					entries[i].Spawn(cameraToSpawnUnder!=null ? cameraToSpawnUnder : Camera.main.transform, prefab, gameObject.layer);
-					parsedEntries.Add(entries[i]);
+					spawnedEntries.Add(entries[i]);
 				}
 			}
 		}
